@@ -2,16 +2,18 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.NetworkInformation;
 using EldeRex.Infrastructure.Api.Tenant;
+using EldeRex.Infrastructure.Settings;
 using EldeRex.Infrastructure.ViewModel;
 using EldeRex.Infrastructure.ViewModel.Health;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Options;
 
 namespace EldeRex.Infrastructure.Health;
 /// <summary>
 /// Aggregates three independent checks: tenant server health, internet reachability and per-printer
 /// status; each check reports failure through its result and does not throw.
 /// </summary>
-public class HealthMonitor(ILogger<HealthMonitor> logger, IPrinterStatusReader printerStatusReader, ITenantServerApi tenantServerApi) : IHealthMonitor
+public class HealthMonitor(ILogger<HealthMonitor> logger, IPrinterStatusReader printerStatusReader, ITenantServerApi tenantServerApi, IOptions<HealthCheckOptions> healthCheckOptions) : IHealthMonitor
     {
         private readonly ILogger<HealthMonitor> _logger = logger;
         private const int PingTimeoutMs = 5000;
@@ -81,7 +83,7 @@ public class HealthMonitor(ILogger<HealthMonitor> logger, IPrinterStatusReader p
                 // One Ping instance is reused sequentially for each host; with a 5000 ms timeout
                 // per host, the worst case is about 10 seconds.
                 using var ping = new Ping();
-                var testHosts = new[] { "8.8.8.8", "1.1.1.1" };
+                var testHosts = healthCheckOptions.Value.InternetCheckHosts;
 
                 foreach (var host in testHosts)
                 {

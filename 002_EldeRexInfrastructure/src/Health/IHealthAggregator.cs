@@ -15,13 +15,13 @@ public interface IHealthAggregator
 	/// <summary>
 	/// Returns each printer's status together with one summary result for the set.
 	/// </summary>
-	Task<(List<PrinterStatusInfoModel> statuses, HealthCheckResult summary)>
+	Task<(List<PrinterStatusInfoModel> Printers, HealthCheckResult? FirstFailure)>
 		GetPrintersHealthAsync(string[] printers);
 
 	/// <summary>
 	/// Server URL and printers are optional, so callers can run a partial check.
 	/// </summary>
-	Task<(List<PrinterStatusInfoModel> printerStatuses, SystemHealthStatus systemHealth)>
+	Task<(List<PrinterStatusInfoModel> Printers, SystemHealthStatus SystemStatus)>
 		GetFullSystemHealthAsync(string? serverUrl = null,
 			CancellationToken ct = default, string[]? printers = null);
 

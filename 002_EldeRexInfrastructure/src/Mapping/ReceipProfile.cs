@@ -3,7 +3,6 @@ using EldeRex.Infrastructure.Api.Order.Dtos;
 using EldeRex.Infrastructure.Messaging.Dtos;
 using EldeRex.Infrastructure.ViewModel.Order;
 using EldeRex.Infrastructure.ViewModel.Receipt;
-using EldeRex.Infrastructure.ViewModel.Rests;
 using System.Globalization;
 using System.Linq;
 

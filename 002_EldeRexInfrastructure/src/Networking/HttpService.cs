@@ -136,8 +136,9 @@ namespace EldeRex.Infrastructure.Networking
         // --- Centralized execution & error mapping ---
         private async Task<T> ExecuteAsync<T>(Func<Task<T>> action, string uri)
         {
-            // Every failure leaves this method as an ApiHttpException with status 0, except
-            // cancellation, so callers handle one error type.
+            // Every failure leaves this method as an ApiHttpException, except cancellation, so
+            // callers handle one error type: a non-success reply keeps its status, any other
+            // failure has status 0.
             try
             {
                 return await action().ConfigureAwait(false);
@@ -147,6 +148,11 @@ namespace EldeRex.Infrastructure.Networking
                 // This catch must stay above the general Exception catch, because
                 // OperationCanceledException is also an Exception and would otherwise be wrapped.
                 throw; // preserve cancellation semantics
+            }
+            catch (ApiHttpException)
+            {
+                // A non-success reply already carries its own status, reason and body.
+                throw;
             }
             catch (HttpRequestException hre) when (hre.InnerException is SocketException se)
             {

@@ -11,5 +11,14 @@ namespace EldeRex.Service.Exceptions
         public string Reason { get; }
         public string ResponseBody { get; }
         public Uri RequestUri { get; }
+
+        public ApiHttpException(HttpStatusCode statusCode, string reason, string responseBody, Uri requestUri)
+            : base($"HTTP {(int)statusCode} {reason} for {requestUri}", null, statusCode)
+        {
+            StatusCode = statusCode;
+            Reason = reason;
+            ResponseBody = responseBody;
+            RequestUri = requestUri;
+        }
     }
 }

@@ -22,7 +22,7 @@ public class PrintingJobApi : IPrintingJobApi
         // No cancellation token is accepted, so this call cannot be cancelled by the caller.
         var result = await _httpService.PutAsync<UpdatePrintingOrderDto, int>(
             route,
-            new UpdatePrintingOrderDto(printingOrderId, computerUserName, computerName),
+            new UpdatePrintingOrderDto(printingOrderId, computerName, computerUserName),
             default);
 
         return result;

@@ -1,4 +1,3 @@
-using EldeRex.Service.Enums;
 
 namespace EldeRex.Infrastructure.Api.Printing.Dtos
 {
