@@ -83,7 +83,7 @@ public class HealthMonitor(ILogger<HealthMonitor> logger, IPrinterStatusReader p
                 // One Ping instance is reused sequentially for each host; with a 5000 ms timeout
                 // per host, the worst case is about 10 seconds.
                 using var ping = new Ping();
-                var testHosts = healthCheckOptions.Value.InternetCheckHosts;
+                var testHosts = healthCheckOptions.Value.InternetCheckHosts ?? HealthCheckOptions.DefaultInternetCheckHosts;
 
                 foreach (var host in testHosts)
                 {
