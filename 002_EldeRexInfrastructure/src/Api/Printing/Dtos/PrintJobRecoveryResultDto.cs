@@ -1,4 +1,3 @@
-
 namespace EldeRex.Infrastructure.Api.Printing.Dtos
 {
     /// <summary>
