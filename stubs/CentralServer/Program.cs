@@ -4,9 +4,11 @@
 //
 //   dotnet run --project stubs/CentralServer -- stubs/CentralServer/sample/data.json [port]
 //
+// (from the repository's root; the data file's path is read from the folder it is run in.)
 // A device registration answers a queue of the device's own on the RabbitMQ broker named in the
 // data file's "rabbitMq" settings (localhost by default); recovering unsent jobs publishes the
-// data file's jobs of that branch (and of that device, where a job names one) to that queue.
+// data file's jobs of that branch (and of that device, where a job names one) to that queue,
+// leaving out those whose printing order was marked printed.
 using System.Collections.Concurrent;
 using System.Text;
 using System.Text.Json;
@@ -19,7 +21,8 @@ var data = JsonNode.Parse(File.ReadAllText(dataPath))!.AsObject();
 var rabbit = data["rabbitMq"]?.AsObject() ?? [];
 var devices = new ConcurrentDictionary<string, JsonObject>();
 var physicalPrinters = new ConcurrentBag<JsonObject>();
-var printedOrders = new ConcurrentBag<JsonObject>();
+var lastPhysicalPrinterId = 0;
+var printedOrders = new ConcurrentDictionary<long, JsonObject>();
 
 var builder = WebApplication.CreateBuilder();
 builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
@@ -79,7 +82,7 @@ app.MapPost($"{api}/PhysicalSecondaryPrinter", (JsonObject request) =>
 {
     var added = request["assignedPhysicalSecondaryPrinters"]!.AsObject().Select(assigned => new JsonObject
     {
-        ["id"] = physicalPrinters.Count + 1,
+        ["id"] = Interlocked.Increment(ref lastPhysicalPrinterId),
         ["branchSecondaryPrinterId"] = int.Parse(assigned.Key),
         ["physicalPrinterName"] = (string?)assigned.Value,
         ["deviceId"] = (string?)request["deviceId"],
@@ -90,9 +93,13 @@ app.MapPost($"{api}/PhysicalSecondaryPrinter", (JsonObject request) =>
 
 app.MapPut($"{api}/PrintingOrder", (JsonObject request) =>
 {
-    printedOrders.Add(request);
+    // Like an UPDATE: marks the printing order of that id, where the data file has one.
+    var printingOrderId = (long)request["printingOrderId"]!;
+    if (!data["unsentPrintJobs"]!.AsArray().Any(j => (long)j!["job"]!["printingOrderId"]! == printingOrderId))
+        return Results.Json(0);
+    printedOrders[printingOrderId] = request;
     app.Logger.LogInformation("Printing order {Id} printed on {Computer} by {User}",
-        request["printingOrderId"], request["computerName"], request["computerUserName"]);
+        printingOrderId, request["computerName"], request["computerUserName"]);
     return Results.Json(1);
 });
 
@@ -105,6 +112,7 @@ app.MapPost($"{api}/PrintJobRecovery/RecoverUnsentPrintJobs", async (JsonObject 
 
     var jobs = data["unsentPrintJobs"]!.AsArray()
         .Where(j => (int)j!["branchId"]! == (int)request["branchId"]! && ((string?)j["deviceId"] ?? deviceId) == deviceId)
+        .Where(j => !printedOrders.ContainsKey((long)j!["job"]!["printingOrderId"]!))
         .Select(j => j!["job"]!.ToJsonString())
         .ToList();
     var config = JsonNode.Parse((string)device["deviceConfigJson"]!)!;
