@@ -143,7 +143,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public async Task PhysicalSecondaryPrintersAreReplacedOnEverySave()
+    public async Task PhysicalSecondaryPrintersAreReplacedOnEverySaveAndKeptWhenASaveFails()
     {
         await _backEnd.MigrateAsync();
         Assert.False(await _backEnd.Scoped<IPhysicalSecondaryPrinterService>().HasPhysicalSecondaryPrintersAsync());
@@ -151,6 +151,8 @@ public class StoreTests : IDisposable
             [new() { PhysicalSecondaryPrinterId = 1, BranchSecondaryPrinterId = 3, PhysicalPrinterName = "Old", DeviceId = "d" }]);
         await _backEnd.Scoped<IPhysicalSecondaryPrinterService>().CreateUpdatePhysicalSecondaryPrintersAsync(
             [new() { PhysicalSecondaryPrinterId = 2, BranchSecondaryPrinterId = 3, PhysicalPrinterName = "Kitchen", DeviceId = "d" }]);
+        await Assert.ThrowsAsync<InvalidOperationException>(() => _backEnd.Scoped<IPhysicalSecondaryPrinterService>().CreateUpdatePhysicalSecondaryPrintersAsync(
+            [new() { Id = 9, PhysicalPrinterName = "A", DeviceId = "d" }, new() { Id = 9, PhysicalPrinterName = "B", DeviceId = "d" }]));
 
         var service = _backEnd.Scoped<IPhysicalSecondaryPrinterService>();
         Assert.Equal(["Kitchen"], (await service.GetPhysicalSecondaryPrintersAsync()).Select(p => p.PhysicalPrinterName));
@@ -160,7 +162,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public async Task TemplatesAreReplacedAndComeBackWholeWithNullLabels()
+    public async Task TemplatesAreReplacedKeptWhenASaveFailsAndComeBackWholeWithNullLabels()
     {
         await _backEnd.MigrateAsync();
         Assert.False(await _backEnd.Scoped<IBranchTemplateService>().HasTemplatesAsync());
@@ -171,6 +173,8 @@ public class StoreTests : IDisposable
             TemplateSecondaryPrinters = [new() { BranchSecondaryPrinterId = 7, SystemModuleId = 1, TemplatePrinterCategories = [new() { CompanyCategoryId = 10 }] }],
         };
         await _backEnd.Scoped<IBranchTemplateService>().CreateUpdateTemplatesAsync([kot]);
+        await Assert.ThrowsAsync<InvalidOperationException>(() => _backEnd.Scoped<IBranchTemplateService>().CreateUpdateTemplatesAsync(
+            [new() { Id = 9, Name = "A", TemplateSecondaryPrinters = [] }, new() { Id = 9, Name = "B", TemplateSecondaryPrinters = [] }]));
 
         var service = _backEnd.Scoped<IBranchTemplateService>();
         var stored = await service.GetTemplatesAsync();

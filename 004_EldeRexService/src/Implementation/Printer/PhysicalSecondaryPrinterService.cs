@@ -28,6 +28,7 @@ namespace EldeRex.Service.Implementation.Printer
         }
         public async Task<List<PhysicalSecondaryPrinter>> CreateUpdatePhysicalSecondaryPrintersAsync(List<PhysicalSecondaryPrinter> physicalSecondaryPrinters)
         {            
+            await using var transaction = await _context.Database.BeginTransactionAsync();
             await _context.PhysicalSecondaryPrinters.ExecuteDeleteAsync();           
             if (physicalSecondaryPrinters.Count > 0)
             {
@@ -35,6 +36,7 @@ namespace EldeRex.Service.Implementation.Printer
             }
 
             await _context.SaveChangesAsync();
+            await transaction.CommitAsync();
             return physicalSecondaryPrinters;
         }       
     }

@@ -36,6 +36,7 @@ namespace EldeRex.Service.Implementation.Template
         {
             _context.ChangeTracker.Clear();
 
+            await using var transaction = await _context.Database.BeginTransactionAsync();
             await _context.BranchTemplates.ExecuteDeleteAsync();
             await _context.TemplateSecondaryPrinters.ExecuteDeleteAsync();
             await _context.TemplatePrinterCategories.ExecuteDeleteAsync();
@@ -44,6 +45,7 @@ namespace EldeRex.Service.Implementation.Template
                 await _context.BranchTemplates.AddRangeAsync(templates);
             }
             await _context.SaveChangesAsync();
+            await transaction.CommitAsync();
             return templates;
         }
     }
