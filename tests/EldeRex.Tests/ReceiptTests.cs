@@ -132,6 +132,15 @@ public class ReceiptTests : IDisposable
     }
 
     [Fact]
+    public void AnAddJobThatOnlyAddsModifiersPrintsTheirLines()
+    {
+        var sugar = new PrintedBranchOrderModifierDto([], new PrintedItemModifierDetailsDto("Sugar"), JobTime, 0, false, 1);
+        var order = Order([Item("Tea", 1, modifiers: [sugar]), Item("Cake", 2, order: 2)]);
+
+        Assert.Equal(["Tea"], Names(Receipt(order, Template(type: 5, printOnlyNewItems: true), Job())));
+    }
+
+    [Fact]
     public void AChangeJobPrintsWhatItRemovedAsNegativeQuantities()
     {
         var reason = new PrintedOrderDetailsModifyReasonDto("", "", JobTime, Infrastructure.Api.Order.Enums.ModifyStatus.Decrement, 1, 3, 0, 0);

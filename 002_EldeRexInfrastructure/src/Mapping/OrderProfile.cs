@@ -46,11 +46,11 @@ public class OrderProfile: Profile
                 .Any(x => x.CreationDateTime == printJob.CreationDate
                     || x.BranchOrderModifiers.Any(k => k.CreationDateTime == printJob.CreationDate)))
             {
-                // Only lines created at this job's time print, so a job that only added modifiers
-                // prints no lines from here.
+                // Only lines created at this job's time, or given modifiers at it, print.
                 return order.PrintedOrderItems
                     .Where(x => IsInCat(x.Item.CompanyCategoryId)
-                        && x.CreationDateTime == printJob.CreationDate)
+                        && (x.CreationDateTime == printJob.CreationDate
+                            || x.BranchOrderModifiers.Any(k => k.CreationDateTime == printJob.CreationDate)))
                     .Select(x => new ReceiptOrderItemModel(
                         x,
                         printJob,
