@@ -24,7 +24,7 @@ namespace EldeRex.Infrastructure.Health
 
         private const uint PRINTER_STATUS_PAUSED = 0x0000_0001;
         private const uint PRINTER_STATUS_ERROR = 0x0000_0002;
-        private const uint PRINTER_STATUS_PAPER_JAM = 0x0000_0004;
+        private const uint PRINTER_STATUS_PAPER_JAM = 0x0000_0008;
         private const uint PRINTER_STATUS_PAPER_OUT = 0x0000_0010;
         private const uint PRINTER_STATUS_MANUAL_FEED = 0x0000_0020;
         private const uint PRINTER_STATUS_OFFLINE = 0x0000_0080;
