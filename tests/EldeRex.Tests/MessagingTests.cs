@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Text;
 using EldeRex.Domain.Entities;
 using EldeRex.Infrastructure.Messaging;
@@ -55,6 +56,24 @@ public class MessagingTests : IAsyncLifetime
         return await _channel.MessageCountAsync(_queue);
     }
 
+    /// <summary>
+    /// Closes the subscriber's connection at the broker, as a network drop would.
+    /// </summary>
+    private static async Task DropSubscriberConnectionAsync()
+    {
+        var connections = await RabbitMqCtlAsync("-s", "list_connections", "pid", "client_properties");
+        var pid = connections.Split('\n').Single(c => c.Contains($"|Main|Front|{Environment.ProcessId}")).Split('\t')[0];
+        await RabbitMqCtlAsync("close_connection", pid, "dropped by the test");
+    }
+
+    private static async Task<string> RabbitMqCtlAsync(params string[] args)
+    {
+        using var process = Process.Start(new ProcessStartInfo("rabbitmqctl", args) { RedirectStandardOutput = true })!;
+        var output = await process.StandardOutput.ReadToEndAsync();
+        await process.WaitForExitAsync();
+        return output;
+    }
+
     [Fact]
     public async Task APublishedJobReachesTheHandlerAndIsAcked()
     {
@@ -83,6 +102,30 @@ public class MessagingTests : IAsyncLifetime
 
         await handled.Task.WaitAsync(TimeSpan.FromSeconds(10));
         Assert.Equal(3, deliveries);
+        Assert.Equal(0u, await WaitForEmptyQueueAsync());
+    }
+
+    [Fact]
+    public async Task AfterTheConnectionDropsTheJobInHandComesBackOnTheNewConnection()
+    {
+        var deliveries = 0;
+        var inHand = new TaskCompletionSource();
+        var release = new TaskCompletionSource<bool>();
+        var handled = new TaskCompletionSource();
+        await using var subscriber = await SubscribeAsync(async _ =>
+        {
+            if (Interlocked.Increment(ref deliveries) > 1) return handled.TrySetResult();
+            inHand.SetResult();
+            return await release.Task;
+        });
+
+        await _channel.BasicPublishAsync("", _queue, Encoding.UTF8.GetBytes("{}"));
+        await inHand.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        await DropSubscriberConnectionAsync();
+        release.SetResult(true);
+
+        await handled.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        Assert.Equal(2, deliveries);
         Assert.Equal(0u, await WaitForEmptyQueueAsync());
     }
 

@@ -301,37 +301,42 @@ namespace EldeRex.Infrastructure.Messaging
             return;
 
          // These handlers are attached to each new connection and channel, and all three feed the
-         // same lock-guarded reconnect path.
-         _connection.ConnectionShutdownAsync += async (_, args) =>
+         // same lock-guarded reconnect path. It runs apart from the handler, because the client
+         // awaits its shutdown handlers before it finishes closing, and the reconnect first closes
+         // the old channel and connection.
+         _connection.ConnectionShutdownAsync += (_, args) =>
          {
             if (_disposed)
-               return;
+               return Task.CompletedTask;
 
             _isHealthy = false;
             OnConnectionError?.Invoke(this, new Exception($"Connection shutdown: {args.ReplyText}"));
-            await HandleReconnectionAsync().ConfigureAwait(false);
+            _ = Task.Run(HandleReconnectionAsync);
+            return Task.CompletedTask;
          };
 
-         _connection.CallbackExceptionAsync += async (_, args) =>
+         _connection.CallbackExceptionAsync += (_, args) =>
          {
             if (_disposed)
-               return;
+               return Task.CompletedTask;
 
             _isHealthy = false;
             OnConnectionError?.Invoke(this, args.Exception);
-            await HandleReconnectionAsync().ConfigureAwait(false);
+            _ = Task.Run(HandleReconnectionAsync);
+            return Task.CompletedTask;
          };
 
          if (_channel != null)
          {
-            _channel.ChannelShutdownAsync += async (_, args) =>
+            _channel.ChannelShutdownAsync += (_, args) =>
             {
                if (_disposed)
-                  return;
+                  return Task.CompletedTask;
 
                _isHealthy = false;
                OnConnectionError?.Invoke(this, new Exception($"Channel shutdown: {args.ReplyText}"));
-               await HandleReconnectionAsync().ConfigureAwait(false);
+               _ = Task.Run(HandleReconnectionAsync);
+               return Task.CompletedTask;
             };
          }
       }
