@@ -243,12 +243,14 @@ namespace EldeRex.Infrastructure.Messaging
       }
 
       /// <summary>
-      /// Delivery tags belong to the channel they arrived on, so an ack after a reconnect may fail;
-      /// that failure is only reported here.
+      /// Delivery tags belong to the channel they arrived on, so the ack goes to that channel. After
+      /// a reconnect it fails there, that failure is only reported here, and the broker delivers the
+      /// message again.
       /// </summary>
       private async Task OnMessageReceivedAsync(object? sender, BasicDeliverEventArgs ea)
       {
          var deliveryTag = ea.DeliveryTag;
+         var channel = ((AsyncEventingBasicConsumer)sender!).Channel;
          var shouldAck = false;
 
          try
@@ -274,17 +276,17 @@ namespace EldeRex.Infrastructure.Messaging
             // Ack or nack the message
             try
             {
-               if (_channel != null && !_disposed)
+               if (!_disposed)
                {
                   if (shouldAck)
                   {
-                     await _channel.BasicAckAsync(deliveryTag, multiple: false).ConfigureAwait(false);
+                     await channel.BasicAckAsync(deliveryTag, multiple: false).ConfigureAwait(false);
                   }
                   else
                   {
                      // Requeue is always true, so a message that always fails is redelivered again
                      // and again.
-                     await _channel.BasicNackAsync(deliveryTag, multiple: false, requeue: true).ConfigureAwait(false);
+                     await channel.BasicNackAsync(deliveryTag, multiple: false, requeue: true).ConfigureAwait(false);
                   }
                }
             }
