@@ -361,7 +361,17 @@ namespace EldeRex.Infrastructure.Messaging
             // Re-setup consumer after reconnection
             if (!_disposed && _onMessageHandler != null)
             {
-               await SetupConsumerAsync(reconnectCts.Token).ConfigureAwait(false);
+               try
+               {
+                  await SetupConsumerAsync(reconnectCts.Token).ConfigureAwait(false);
+               }
+               catch
+               {
+                  // Without a consumer the subscriber is not healthy, so the health check loop
+                  // reconnects again.
+                  _isHealthy = false;
+                  throw;
+               }
             }
          }
          finally
