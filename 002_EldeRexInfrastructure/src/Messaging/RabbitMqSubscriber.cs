@@ -493,12 +493,13 @@ namespace EldeRex.Infrastructure.Messaging
 
          // Cancel all background operations
          _disposalCts.Cancel();
+         // A reconnect still running ends first, so what it connected is cleaned up below and its
+         // Release comes before the semaphore is disposed.
+         await _reconnectLock.WaitAsync().ConfigureAwait(false);
 
          // Clean up resources
          await CleanupConnectionResourcesAsync().ConfigureAwait(false);
 
-         // The semaphore is disposed while a reconnect may still hold it, so the Release in that
-         // reconnect's finally block can throw after this point.
          _reconnectLock.Dispose();
          _disposalCts.Dispose();
       }
