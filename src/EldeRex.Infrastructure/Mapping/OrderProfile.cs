@@ -1,6 +1,7 @@
 using AutoMapper;
 using EldeRex.Domain.Entities;
 using EldeRex.Infrastructure.Api.Order.Dtos;
+using EldeRex.Infrastructure.Api.Order.Enums;
 using EldeRex.Infrastructure.Messaging.Dtos;
 using EldeRex.Infrastructure.ViewModel.Order;
 
@@ -17,7 +18,7 @@ public class OrderProfile: Profile
         // header fields come from Item1.
         CreateMap<(PrintedBranchOrderHeaderDto, BranchTemplate, PrintJobDto, int), PrintedBranchOrderHeaderModel>()
             .IncludeMembers(s => s.Item1)
-            .ForMember(d => d.ChangeValue, opt => opt.MapFrom(s => s.Item2.TemplateType == 1 ? s.Item3.Change : null))
+            .ForMember(d => d.ChangeValue, opt => opt.MapFrom(s => s.Item2.TemplateType == (int)TemplateType.Invoice ? s.Item3.Change : null))
             .AfterMap((src, dest) => dest.OrderDetails = MappingPrintedOrderItemsToReportItems(src.Item1, src.Item2, src.Item3, src.Item4));
     }
 
@@ -75,8 +76,9 @@ public class OrderProfile: Profile
                 .ToList();
         }
 
-        // Template types 1, 2 and 31 drop deleted and returned lines; other types keep them.
-        var invoiceLike = template.TemplateType is 1 or 2 or 31;
+        // Invoices, printed bills and returned orders drop deleted and returned lines; other types
+        // keep them.
+        var invoiceLike = template.TemplateType is (int)TemplateType.Invoice or (int)TemplateType.PrintingBill or (int)TemplateType.ReturnedOrder;
         return order.PrintedOrderItems
             .Where(x => IsInCat(x.Item.CompanyCategoryId))
             .Where(s => invoiceLike ? !s.Deleted && !s.IsReturned : true)
