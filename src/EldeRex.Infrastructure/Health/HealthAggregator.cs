@@ -110,8 +110,7 @@ namespace EldeRex.Infrastructure.Health
             var printerInfos = new List<PrinterStatusInfoModel>();
             if (printers != null && printers.Length > 0)
             {
-                var (printers_, printersFailure) = await GetPrintersHealthAsync(printers);
-                printerInfos = printers_;
+                (printerInfos, var printersFailure) = await GetPrintersHealthAsync(printers);
                 // Null when every printer passed, which GenerateHealthMessage treats as no printer
                 // issue.
                 systemStatus.PrintersHealth = printersFailure;

@@ -206,7 +206,7 @@ namespace EldeRex.Infrastructure.Health
 
         private static string MapWmiPrinterStatus(ushort status) => status switch
         {
-            (ushort)1 => "Other",
+            1 => "Other",
             2 => "Unknown",
             3 => "Idle",
             4 => "Printing",
@@ -218,7 +218,7 @@ namespace EldeRex.Infrastructure.Health
 
         private static string MapDetectedError(ushort err) => err switch
         {
-            (ushort)0 => "Unknown",
+            0 => "Unknown",
             1 => "Other",
             2 => "NoError",
             3 => "LowPaper",

@@ -12,15 +12,13 @@ namespace EldeRex.Infrastructure.Mapping
     {
         public ReceipProfile()
         {
-
-
             // This culture is created once and reused for every Arabic date and time format below.
             CultureInfo arCulture = new CultureInfo("ar-AE");
             // "0.###" keeps at most three decimals and drops trailing zeros, so 12.500 prints as
             // 12.5 and 7.000 prints as 7.
             CreateMap<CashDrawerPaymentDto, ReceiptCashDrawerPaymentModel>()
                 .ForMember(d => d.Amount, m => m.MapFrom(s => s.Total.ToString("0.###")))
-                .ForMember(d => d.Label, m => m.MapFrom(s => s.PaymentName));;
+                .ForMember(d => d.Label, m => m.MapFrom(s => s.PaymentName));
 
             CreateMap<ReceiptOrderItemModel, ReceiptItemModel>()
                 .ForMember(d => d.Name, m => m.MapFrom(s => s.ItemName))

@@ -28,15 +28,13 @@ public class OrderApi : IOrderApi
         // then template type, in that order.
         string restUrl = $"api/desktop/v1.0/Order/GetOrderDetails/{printingOrderParam.BranchOrderHeaderId}/{lang}/{templateType}";
 
-        var orderResult = await httpService.GetAsync<PrintedBranchOrderHeaderDto>(restUrl, cancellationToken);
-        return orderResult;
+        return await httpService.GetAsync<PrintedBranchOrderHeaderDto>(restUrl, cancellationToken);
     }
     
     public async Task<MovingTableOrderHeaderDto> GetMovedTableOrderDetails(long printingOrderId, CancellationToken cancellationToken)
     {
         string restUrl = $"api/desktop/v1.0/Order/GetMovingTableOrderDetailsAsync/{printingOrderId}";
 
-        var orderResult = await httpService.GetAsync<MovingTableOrderHeaderDto>(restUrl, cancellationToken);
-        return orderResult;
+        return await httpService.GetAsync<MovingTableOrderHeaderDto>(restUrl, cancellationToken);
     }
 }

@@ -26,13 +26,11 @@ namespace EldeRex.Infrastructure.Api.Printing
 
             // Uses the default token, so the request runs until the HTTP layer finishes or times
             // out; callers cannot cancel it.
-            var response = await _httpService
+            return await _httpService
                 .PostAsync<RecoverUnsentPrintJobsParamDto, PrintJobRecoveryResultDto>(
                     route,
                     request,
                     default(CancellationToken));
-
-            return response;
         }
     }
 }

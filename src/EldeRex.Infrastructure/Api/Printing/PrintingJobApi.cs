@@ -20,11 +20,9 @@ public class PrintingJobApi : IPrintingJobApi
     {
         var route = "api/desktop/v1.0/PrintingOrder";
         // No cancellation token is accepted, so this call cannot be cancelled by the caller.
-        var result = await _httpService.PutAsync<UpdatePrintingOrderDto, int>(
+        return await _httpService.PutAsync<UpdatePrintingOrderDto, int>(
             route,
             new UpdatePrintingOrderDto(printingOrderId, computerName, computerUserName),
             default);
-
-        return result;
     }
 }

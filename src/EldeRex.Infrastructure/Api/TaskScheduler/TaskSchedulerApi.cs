@@ -96,7 +96,8 @@ namespace EldeRex.Infrastructure.Api.TaskScheduler
                     var task = taskService.GetTask(taskName);
                     if (task != null)
                     {
-                        taskService.RootFolder.DeleteTask(taskName, true);return true;
+                        taskService.RootFolder.DeleteTask(taskName, true);
+                        return true;
                     }
                     else
                     {
