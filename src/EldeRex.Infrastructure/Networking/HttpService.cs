@@ -103,9 +103,8 @@ namespace EldeRex.Infrastructure.Networking
             PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
             PropertyNameCaseInsensitive = true,
             WriteIndented = false,
-            // ### Configure converters
             Converters = { new DateTimeConverter() },
-            // ### Configure number handling to accept both strings and numbers
+            // Configure number handling to accept both strings and numbers
             NumberHandling = JsonNumberHandling.AllowReadingFromString
         };
 
@@ -118,7 +117,7 @@ namespace EldeRex.Infrastructure.Networking
             JsonSerializerOptions opts,
             CancellationToken ct)
         {
-            // ### Try once, then retry with small delay
+            // Try once, then retry with small delay
             try
             {
                 await using var stream = await content.ReadAsStreamAsync(ct).ConfigureAwait(false);
@@ -204,7 +203,6 @@ namespace EldeRex.Infrastructure.Networking
                     throw new ApiHttpException(response.StatusCode, response.ReasonPhrase, body, response.RequestMessage?.RequestUri);
                 }
 
-                // ### Use DeserializeWithRetry with converters
                 return await DeserializeWithRetry<T>(response.Content, _jsonOptions, ct);
             }, uri);
         }
@@ -232,7 +230,6 @@ namespace EldeRex.Infrastructure.Networking
             return await ExecuteAsync(async () =>
             {
                 using var client = CreateClient();
-                // ### Apply JsonOptions for serialization
                 using var response = await client.PostAsJsonAsync(uri, payload, _jsonOptions, ct);
 
                 if (!response.IsSuccessStatusCode)
@@ -241,7 +238,6 @@ namespace EldeRex.Infrastructure.Networking
                     throw new ApiHttpException(response.StatusCode, response.ReasonPhrase, body, response.RequestMessage?.RequestUri);
                 }
 
-                // ### Use DeserializeWithRetry with converters
                 return await DeserializeWithRetry<TOut>(response.Content, _jsonOptions, ct);
             }, uri);
         }
@@ -251,7 +247,6 @@ namespace EldeRex.Infrastructure.Networking
             return await ExecuteAsync(async () =>
             {
                 using var client = CreateClient();
-                // ### Apply JsonOptions for serialization
                 using var response = await client.PutAsJsonAsync(uri, payload, _jsonOptions, ct);
 
                 if (!response.IsSuccessStatusCode)
@@ -260,7 +255,6 @@ namespace EldeRex.Infrastructure.Networking
                     throw new ApiHttpException(response.StatusCode, response.ReasonPhrase, body, response.RequestMessage?.RequestUri);
                 }
 
-                // ### Use DeserializeWithRetry with converters
                 return await DeserializeWithRetry<TOut>(response.Content, _jsonOptions, ct);
             }, uri);
         }
