@@ -39,19 +39,21 @@ public class OrderProfile: Profile
         bool IsInCat(int companyCategoryId) =>
             !hasCatFilter || cats.Any(s => s.CompanyCategoryId == companyCategoryId);
 
+        // A line is added by this job when it, or one of its modifiers, is stamped with the job's
+        // creation time.
+        bool IsAddedByJob(PrintedOrderItemDto item) =>
+            item.CreationDateTime == printJob.CreationDate
+            || item.BranchOrderModifiers.Any(k => k.CreationDateTime == printJob.CreationDate);
+
         if (template.PrintOnlyNewItems)
         {
-            // Lines or modifiers stamped with this job's creation time mark an add job; otherwise
-            // the job is treated as a change or removal.
-            if (order.PrintedOrderItems
-                .Any(x => x.CreationDateTime == printJob.CreationDate
-                    || x.BranchOrderModifiers.Any(k => k.CreationDateTime == printJob.CreationDate)))
+            // Any line added by this job marks an add job; otherwise the job is treated as a
+            // change or removal.
+            if (order.PrintedOrderItems.Any(IsAddedByJob))
             {
-                // Only lines created at this job's time, or given modifiers at it, print.
+                // Only the lines added by this job print.
                 return order.PrintedOrderItems
-                    .Where(x => IsInCat(x.Item.CompanyCategoryId)
-                        && (x.CreationDateTime == printJob.CreationDate
-                            || x.BranchOrderModifiers.Any(k => k.CreationDateTime == printJob.CreationDate)))
+                    .Where(x => IsInCat(x.Item.CompanyCategoryId) && IsAddedByJob(x))
                     .Select(x => new ReceiptOrderItemModel(
                         x,
                         printJob,
