@@ -303,44 +303,32 @@ namespace EldeRex.Infrastructure.Messaging
             return;
 
          // These handlers are attached to each new connection and channel, and all three feed the
-         // same lock-guarded reconnect path. It runs apart from the handler, because the client
-         // awaits its shutdown handlers before it finishes closing, and the reconnect first closes
-         // the old channel and connection.
+         // same lock-guarded reconnect path.
          _connection.ConnectionShutdownAsync += (_, args) =>
-         {
-            if (_disposed)
-               return Task.CompletedTask;
+            OnConnectionLost(new Exception($"Connection shutdown: {args.ReplyText}"));
 
-            _isHealthy = false;
-            OnConnectionError?.Invoke(this, new Exception($"Connection shutdown: {args.ReplyText}"));
-            _ = Task.Run(HandleReconnectionAsync);
-            return Task.CompletedTask;
-         };
-
-         _connection.CallbackExceptionAsync += (_, args) =>
-         {
-            if (_disposed)
-               return Task.CompletedTask;
-
-            _isHealthy = false;
-            OnConnectionError?.Invoke(this, args.Exception);
-            _ = Task.Run(HandleReconnectionAsync);
-            return Task.CompletedTask;
-         };
+         _connection.CallbackExceptionAsync += (_, args) => OnConnectionLost(args.Exception);
 
          if (_channel != null)
          {
             _channel.ChannelShutdownAsync += (_, args) =>
-            {
-               if (_disposed)
-                  return Task.CompletedTask;
-
-               _isHealthy = false;
-               OnConnectionError?.Invoke(this, new Exception($"Channel shutdown: {args.ReplyText}"));
-               _ = Task.Run(HandleReconnectionAsync);
-               return Task.CompletedTask;
-            };
+               OnConnectionLost(new Exception($"Channel shutdown: {args.ReplyText}"));
          }
+      }
+
+      /// <summary>
+      /// The reconnect runs apart from the handler, because the client awaits its shutdown handlers
+      /// before it finishes closing, and the reconnect first closes the old channel and connection.
+      /// </summary>
+      private Task OnConnectionLost(Exception error)
+      {
+         if (_disposed)
+            return Task.CompletedTask;
+
+         _isHealthy = false;
+         OnConnectionError?.Invoke(this, error);
+         _ = Task.Run(HandleReconnectionAsync);
+         return Task.CompletedTask;
       }
 
       private async Task HandleReconnectionAsync()
