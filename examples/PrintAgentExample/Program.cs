@@ -8,6 +8,7 @@ using EldeRex.Domain.Entities;
 using EldeRex.Infrastructure.Api.Branch;
 using EldeRex.Infrastructure.Api.Firebase;
 using EldeRex.Infrastructure.Api.Order;
+using EldeRex.Infrastructure.Api.Order.Enums;
 using EldeRex.Infrastructure.Api.Printing;
 using EldeRex.Infrastructure.Api.Printing.Dtos;
 using EldeRex.Infrastructure.Api.Template;
@@ -88,7 +89,7 @@ Console.WriteLine($"Print settings: receipt width {settings.ReceiptWidth}, {sett
 var health = await Get<IHealthAggregator>().GetSystemHealthAsync(serverUrl, ct);
 Console.WriteLine($"Health: {health.OverallHealth}, {health.Message}");
 
-var invoiceTemplate = await Get<IBranchTemplateService>().GetTemplateAsync(templates.First(t => t.TemplateType == 1).Id)
+var invoiceTemplate = await Get<IBranchTemplateService>().GetTemplateAsync(templates.First(t => t.TemplateType == (int)TemplateType.Invoice).Id)
     ?? throw new InvalidOperationException("No invoice template");
 var printerId = physicalPrinters.FirstOrDefault()?.BranchSecondaryPrinterId ?? 0;
 var jsonOptions = new JsonSerializerOptions(JsonSerializerDefaults.Web);
